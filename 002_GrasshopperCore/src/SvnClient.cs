@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using Dalritia.WinForms;
+
+namespace Grasshopper.Core
+{
+	public class SvnClient
+	{
+		public SvnClient(ISvnTool tool, SvnConfiguration configuration)
+		{
+			this.SvnTool = tool;
+			this.SvnConfiguration = configuration;
+		}
+
+		public SvnConfiguration SvnConfiguration { get; set; }
+		public ISvnTool SvnTool { get; set; }
+
+		public IList<LogEntry> GetLogEntries(String parameters)
+		{
+			return SvnTool.GetLogEntries(SvnConfiguration, parameters);
+		}
+
+		/// <summary>
+		/// Builds sample entries with revisions 0 to count-1; zero or negative count gives an empty
+		/// list.
+		/// </summary>
+		public IList<LogEntry> GetDummyLogEntries(Int32 count)
+		{
+			IList<String> logEntries = new List<string>(new String[] { "alfa", "beta", "omega", "gamma" });
+			IList<LogEntry> log = new List<LogEntry>();
+			Random rnd = new Random();
+
+			for (int i = 0; i < count; i++)
+			{
+				// rnd.Next(Count - 1) yields 0..2, so the last author name is never picked.
+				// TimeSpan(int) takes ticks, so dates fall less than 356 ticks before now, not
+				// days.
+				log.Add(new LogEntry
+				{
+					Author = logEntries[rnd.Next(logEntries.Count - 1)],
+					Date = new DateTime(DateTime.Now.Ticks - new TimeSpan(rnd.Next(356)).Ticks),
+					Message = GenerateLogMessage(rnd.Next(9)),
+					Revision = i,
+				});
+			}
+			return log;
+		}
+
+		/// <summary>
+		/// Cycles through the word set from a random start; each word is followed by a space, so
+		/// the result ends with one, and length 0 gives an empty string.
+		/// </summary>
+		static String GenerateLogMessage(Int32 length)
+		{
+			IList<String> wordSet = new List<String>(new String[] { "lorem","ipsum","dores","causa" });
+			Int32 seed = new Random().Next(wordSet.Count);
+			String message = String.Empty;
+			for (int i = 0; i < length; i++)
+				message += wordSet[Math.Abs((i + seed) % wordSet.Count)] + " ";
+			return message;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+#region using directives
+
+using Dalritia.Data.FilterQueryParser;
+
+#endregion
+
+namespace Dalritia.Data
+{
+    /// <summary>
+    /// T is not used by the members. Evaluate takes any object and is driven by FilterString.
+    /// </summary>
+    public interface IFilterEngine<T>
+    {
+        string FilterString { get; set; }
+
+        bool Evaluate(object item);
+    }
+
+    
+}
