@@ -13,7 +13,7 @@ namespace Dalritia.Core
     {
 
         // Core services provider instance
-        public static CoreServiceProvider ServiceProvider { get; private set; }
+        public static CoreServiceProvider ServiceProvider { get; internal set; }
 
         // Current main form
         public static Form MainForm { get; set; }
@@ -76,7 +76,6 @@ namespace Dalritia.Core
             // Needs Initialize to have run first, or ServiceProvider is null when plugin services
             // are registered.
             CorePluginProvider ccp = new CorePluginProvider();
-            ccp.LoadAllPlugins();
 
             // Register all found core services
             foreach (ICoreService service in ccp.GetServices())

@@ -33,9 +33,9 @@ namespace Dalritia.Core
         /// <summary>
         /// When set, CoreProgressHandler centres on this form and uses it as the dialog owner.
         /// </summary>
-        public static Forms.DalritiaForm MainForm { get; set; }
+        public static Forms.DalritiaForm MainForm { get { return KeyController.MainForm as Forms.DalritiaForm; } set { KeyController.MainForm = value; } }
 
-        public static CoreServiceProvider ServiceProvider { get; private set; }
+        public static CoreServiceProvider ServiceProvider { get { return KeyController.ServiceProvider; } private set { KeyController.ServiceProvider = value; } }
 
         /// <summary>
         /// Calling this again replaces the provider and drops every registered service, plugin
@@ -45,7 +45,7 @@ namespace Dalritia.Core
         {
             ServiceProvider = new CoreServiceProvider();
             ServiceProvider.RegisterService(new CoreLogger());
-            ServiceProvider.RegisterService(new CoreDialogUI());
+            ServiceProvider.RegisterService(new ServicesImplementation.CoreDialogUI());
             ServiceProvider.RegisterService(new CoreExceptionHandler());
             ServiceProvider.RegisterService(new FactoryService());
         }

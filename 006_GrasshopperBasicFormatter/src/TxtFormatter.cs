@@ -5,9 +5,10 @@ using Dalritia.Core;
 using Dalritia.Core.Services;
 using Dalritia.Framework;
 using Dalritia.Framework.Services;
-using Dalritia.WinForms.Extensions;
 using Grasshopper.Core;
 using Grasshopper.Core.Exporters;
+using Grasshopper.Plugin.BasicFormatter.Forms;
+using Grasshopper.Plugin.BasicFormatter.Settings;
 using System.Windows.Forms;
 using System.Text;
 using System.Diagnostics;
@@ -82,7 +83,7 @@ namespace Grasshopper.BasicFormatter {
 
 				output.Append(parts[2]);
 
-				var settings = DalritiaFramework.AppStorage.GetValue<TxtGlobalSettings>(TxtGlobalSettings.StorageKey, TxtGlobalSettings.Default);
+				var settings = DalritiaFramework.AppStorage.GetValue(BasicFormatterConfig.StorageKey, BasicFormatterConfig.Default)[0];
 
 				// When the save dialog is cancelled, the output falls through to the clipboard.
 				if(settings.StoreInFile && sfd.ShowDialog() == DialogResult.OK) {
@@ -159,7 +160,7 @@ namespace Grasshopper.BasicFormatter {
 
 		SettingsFrame ISvnExporter.Settings {
 			get {
-				return new TxtSettings();
+				return new PluginSettingsFrame();
 			}
 		}
 

@@ -1,16 +1,20 @@
 using System;
 using Grasshopper.Core.Exporters;
 using Dalritia.Framework;
+using Grasshopper.Plugin.BasicFormatter.Common;
+using Grasshopper.Plugin.BasicFormatter.Settings;
 
 namespace Grasshopper.BasicFormatter {
 	public partial class TxtFormatterFrame : WizardFrame {
 
 		public TxtFormatterFrame() {
 			InitializeComponent();
+			cbTemplate.Items.AddRange(DalritiaFramework.AppStorage.GetValue(BasicFormatterConfig.StorageKey, BasicFormatterConfig.Default)[0].Patterns.ToArray());
 		}
 		
 		/// <summary>
-		/// Index 0 is the empty entry and leaves the user's pattern unchanged.
+		/// Index 0 is the empty entry and leaves the user's pattern unchanged; the stored format
+		/// patterns follow the built-in templates.
 		/// </summary>
 		private void cbTemplate_SelectedIndexChanged(object sender, EventArgs e) {
 			switch(cbTemplate.SelectedIndex) {
@@ -24,6 +28,8 @@ namespace Grasshopper.BasicFormatter {
 					Format.Text = ApplyXmlFormat();
 					break;
 				default:
+					if (cbTemplate.SelectedItem is FormatPattern)
+						Format.Text = ((FormatPattern)cbTemplate.SelectedItem).Pattern;
 					break;
 			}
 		}

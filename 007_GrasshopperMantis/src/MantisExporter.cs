@@ -11,10 +11,11 @@ using Dalritia.Framework.Services;
 using Grasshopper.Core;
 using Dalritia.Core.Services;
 using System.Text;
+using Grasshopper.Plugin.Mantis.Settings;
 
 namespace Grasshopper.Mantis
 {
-	public class MantisExporter : ISvnExporter
+	public class MantisExporter : ISvnExporter, ISupportInitialize
 	{
 		#region ISvnExporter Members
 		/// <summary>
@@ -25,25 +26,34 @@ namespace Grasshopper.Mantis
 		public static AppStorageKey UrlStorageKey { get { return new AppStorageKey("5bd42dd3-a89c-4267-b5d2-97bfd9c5831f"); } }
 		public static AppStorageKey UserStorageKey { get { return new AppStorageKey("d8c04334-4bb2-469f-925c-d916c637a976"); } }
 		
+		/// <summary>
+		/// The settings that the settings page keeps under MantisConfig.StorageKey.
+		/// </summary>
+		private static MantisConfig Config
+		{
+			get { return DalritiaFramework.AppStorage.GetValue(MantisConfig.StorageKey, MantisConfig.Default)[0]; }
+			set { DalritiaFramework.AppStorage.SetValue(MantisConfig.StorageKey, new List<MantisConfig> { value }); }
+		}
+
 		public static string Url
 		{
 			get {
-				string value = DalritiaFramework.AppStorage.GetValue(UrlStorageKey, "http://mantis.enteryourdomainhere.com/");
+				string value = Config.Url;
 				if (!value.EndsWith("/"))
 					value += "/";
 				return value;
 			}
-			set { DalritiaFramework.AppStorage.SetValue(UrlStorageKey, value); }
+			set { var config = Config; config.Url = value; Config = config; }
 		}
 		public static string User
 		{
-			get { return DalritiaFramework.AppStorage.GetValue(UserStorageKey, "user"); }
-			set { DalritiaFramework.AppStorage.SetValue(UserStorageKey, value); }
+			get { return Config.User; }
+			set { var config = Config; config.User = value; Config = config; }
 		}
 		public static string Password
 		{
-			get { return DalritiaFramework.AppStorage.GetValue(PasswordStorageKey, "password"); }
-			set { DalritiaFramework.AppStorage.SetValue(PasswordStorageKey, value); }
+			get { return Config.Password; }
+			set { var config = Config; config.Password = value; Config = config; }
 		}
 
 		public static Exception Exception { get; private set; }
@@ -73,7 +83,7 @@ namespace Grasshopper.Mantis
 		/// </summary>
 		public SettingsFrame Settings
 		{
-			get { return new MantisSettingsFrame();}
+			get { return new Grasshopper.Plugin.Mantis.Forms.PluginSettingsFrame();}
 		}
 
 		#endregion

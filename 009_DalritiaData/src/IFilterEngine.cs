@@ -1,6 +1,5 @@
 #region using directives
 
-using Dalritia.Data.FilterQueryParser;
 
 #endregion
 

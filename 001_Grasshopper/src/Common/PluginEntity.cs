@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Grasshopper.Core.Common;
-using Grasshopper.Core.Plugins;
+using Grasshopper.Core;
+using Grasshopper.Core.Exporters;
 using Dalritia.Core.Services;
 
 namespace Grasshopper.Common
@@ -12,21 +12,21 @@ namespace Grasshopper.Common
     /// first used, not at construction.
     /// </summary>
     [Serializable]
-    public class PluginEntity : IHopperPlugin
+    public class PluginEntity : ISvnExporter
     {
-        public PluginEntity(IHopperPlugin plugin)
+        public PluginEntity(ISvnExporter plugin)
         {
             Plugin = plugin;
         }
 
-        public IHopperPlugin Plugin { get; set; }
+        public ISvnExporter Plugin { get; set; }
 
         #region IHopperPlugin 成员
 
         /// <summary>
         /// Entries go to the wrapped plugin unchanged; an empty list is passed on as is.
         /// </summary>
-        public void ProcessWizard(IList<SvnEntry> entries)
+        public void ProcessWizard(IEnumerable<LogEntry> entries)
         {
             Plugin.ProcessWizard(entries);
         }
@@ -57,12 +57,12 @@ namespace Grasshopper.Common
         public SettingsFrame Settings => Plugin.Settings;
 
         /// <summary>获取单项 SVN 动作的动态链接库中的扩展信息</summary>
-        public IList<IEntryContextAction> SingleActions => Plugin.SingleActions;
+        public IList<ISvnExporterSingleAction> SingleActions => Plugin.SingleActions;
 
         /// <summary>将服务对象列表转化为服务实体列表</summary>
         /// <param name="plugins">服务对象列表</param>
         /// <returns>返回服务实体列表</returns>
-        public static IList<PluginEntity> GetFromList(IEnumerable<IHopperPlugin> plugins)
+        public static IList<PluginEntity> GetFromList(IEnumerable<ISvnExporter> plugins)
         {
             // Builds a new list eagerly, one wrapper per plugin in input order; duplicates are
             // wrapped twice and a null sequence throws.

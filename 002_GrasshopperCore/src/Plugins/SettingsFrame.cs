@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Dalritia.Core.Syllabus.Data;
 using Dalritia.WinForms;
 
 namespace Grasshopper.Core.Plugins {

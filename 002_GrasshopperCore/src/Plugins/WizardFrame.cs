@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Dalritia.Core.Syllabus.Data;
-using Dalritia.Core.Syllabus.Misc;
 using Dalritia.WinForms;
 
 namespace Grasshopper.Core.Plugins {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Dalritia.Core;
-using Dalritia.Core.Log;
 using Dalritia.Core.Services;
 
 namespace Grasshopper.Core.ServicesImplementation

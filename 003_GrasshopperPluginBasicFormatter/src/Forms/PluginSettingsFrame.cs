@@ -5,12 +5,12 @@ namespace Grasshopper.Plugin.BasicFormatter.Forms
     using System.Collections.Specialized;
     using System.Linq;
     using System.Windows.Forms;
-    using Grasshopper.Core.Plugins;
+    using Grasshopper.Core.Exporters;
     using Grasshopper.Plugin.BasicFormatter.Common;
     using Grasshopper.Plugin.BasicFormatter.Settings;
     using Dalritia.Core;
     using Dalritia.Data.Common;
-    using Dalritia.Framework.Cadre;
+    using static Dalritia.Framework.DalritiaFramework;
 
     public sealed partial class PluginSettingsFrame : SettingsFrame
     {

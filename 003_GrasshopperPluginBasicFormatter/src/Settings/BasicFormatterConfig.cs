@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Grasshopper.Plugin.BasicFormatter.Common;
-using Dalritia.Framework.Common;
+using Dalritia.Framework.Services;
 
 namespace Grasshopper.Plugin.BasicFormatter.Settings {
     [Serializable]

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Dalritia.Data.Forms;
+using Dalritia.Framework.Forms;
 using Dalritia.Core;
 
 namespace Grasshopper.Plugin.Mantis.Forms

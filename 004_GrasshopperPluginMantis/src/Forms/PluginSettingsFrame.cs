@@ -2,14 +2,16 @@ using System;
 using System.Windows.Forms;
 using Grasshopper.Plugin.Mantis.Helpers;
 using Dalritia.Core.Forms;
-using Dalritia.Core.Shin;
-using Dalritia.Framework.Cadre;
+using static Dalritia.Core.Shin;
+using static Dalritia.Framework.DalritiaFramework;
 using System.Linq;
 using Grasshopper.Plugin.Mantis.Settings;
 
 namespace Grasshopper.Plugin.Mantis.Forms
 {
-    public partial class PluginSettingsFrame : Grasshopper.Core.Plugins.SettingsFrame
+    using Plugin = Grasshopper.Mantis.MantisExporter;
+
+    public partial class PluginSettingsFrame : Grasshopper.Core.Exporters.SettingsFrame
     {
         public PluginSettingsFrame()
         {
@@ -18,7 +20,7 @@ namespace Grasshopper.Plugin.Mantis.Forms
 
         private void MantisSettings_Load(object sender, EventArgs e)
         {
-            dhConfig.SetElement(AppStorage.GetValue<MantisConfig>(MantisConfig.StorageKey, MantisConfig.Default));
+            dhConfig.SetElement(AppStorage.GetValue(MantisConfig.StorageKey, MantisConfig.Default));
             if (Plugin.Exception != null)
             {
                 ExceptionPanel.Show();

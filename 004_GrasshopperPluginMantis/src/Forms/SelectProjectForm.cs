@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Dalritia.Data.Forms;
+using Dalritia.Framework.Forms;
 using Dalritia.Core;
 using Grasshopper.Plugin.Mantis.Common;
 

@@ -7,6 +7,8 @@ using System.Threading;
 
 namespace Grasshopper.Plugin.Mantis.Helpers
 {
+	using Plugin = Grasshopper.Mantis.MantisExporter;
+
 	/// <summary>
 	/// Static helpers that drive Plugin.VirtualBrowser on the UI thread, waiting after each step
 	/// until the page has loaded.

@@ -4,7 +4,9 @@ using Grasshopper.Plugin.Mantis.Common;
 
 namespace Grasshopper.Plugin.Mantis.Helpers
 {
-	public class CheckCredentials : ProgressTask
+	using Plugin = Grasshopper.Mantis.MantisExporter;
+
+	public class CheckCredentials : AsyncProgressTask
 	{		
 		public override object DoWork()
 		{

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Dalritia.Framework.Common;
+using Dalritia.Framework.Services;
 
 namespace Grasshopper.Plugin.Mantis.Settings
 {
@@ -51,7 +51,7 @@ namespace Grasshopper.Plugin.Mantis.Settings
         {
             get
             {
-                return new Dalritia.Framework.Common.AppStorageKey("{06B4FA0E-491C-4390-8451-7D320B2F4FE0}");
+                return new AppStorageKey("{06B4FA0E-491C-4390-8451-7D320B2F4FE0}");
             }
         }
         #endregion

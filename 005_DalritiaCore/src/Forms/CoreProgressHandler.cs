@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Dalritia.Core.Factory;
 using Dalritia.Core.Factory.Tasks;
 
 namespace Dalritia.Core.Forms

@@ -6,7 +6,7 @@ namespace Dalritia.Core.ServicesImplementation
 {
     internal class CoreExceptionHandler: IExceptionHandler
     {
-        public event EventHandler<ExceptionEventArgs> HandlingException;
+        public event HandlingExceptionHandler HandlingException;
 
         void IExceptionHandler.Handle(Exception exception)
         {

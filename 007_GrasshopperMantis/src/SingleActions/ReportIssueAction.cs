@@ -8,7 +8,6 @@ using Grasshopper.Core;
 using Grasshopper.Core.Exporters;
 using Dalritia.Core;
 using Dalritia.Core.Services;
-using Dalritia.Core.Utilities;
 
 namespace Grasshopper.Mantis.SingleActions
 {

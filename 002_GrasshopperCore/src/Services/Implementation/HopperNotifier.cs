@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Dalritia.Core;
-using Dalritia.Core.Factory;
 using Dalritia.Core.Factory.Tasks;
 using Dalritia.Core.Forms;
 using Dalritia.WinForms;
@@ -134,8 +133,6 @@ namespace Grasshopper.Core.Services.Implementation {
 			_task.Progress += TaskProgress;
 			_task.Completed += TaskCompleted;
 			_task.Run();
-			_task.Progress -= TaskProgress;
-			_task.Completed -= TaskCompleted;
 		}
 
 		/// <summary>
@@ -144,6 +141,8 @@ namespace Grasshopper.Core.Services.Implementation {
 		/// <param name="sender">The task completed.</param>
 		/// <param name="e">Not used.</param>
 		private void TaskCompleted(object sender, AsyncCompletedEventArgs e) {
+			_task.Progress -= TaskProgress;
+			_task.Completed -= TaskCompleted;
 			if (e.Error != null) {
 				Shin.ExceptionHandler.Handle(e.Error);
 			}
