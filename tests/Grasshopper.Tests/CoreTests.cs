@@ -127,7 +127,7 @@ namespace Grasshopper.Tests
             task.Progress += (sender, e) => states.Add(e.State + " " + e.Value + "/" + e.Total);
             task.Completed += (sender, e) => completed = e;
             task.Run();
-            for (var wait = DateTime.Now.AddSeconds(10); completed == null && DateTime.Now < wait;)
+            for (var wait = DateTime.Now.AddSeconds(10); (completed == null || states.Count == 0) && DateTime.Now < wait;)
                 Application.DoEvents();
             Assert.Null(completed.Error);
             Assert.Equal("done", task.GetResult<string>());

@@ -248,15 +248,15 @@ namespace Grasshopper.Forms
             // 
             // Url, User, Password, Parameters
             // 
-            Url.DataBindings.Add(new Binding("Text", khConfig, "Url", true));
+            Url.DataBindings.Add(new Binding("Text", khConfig, "Url", true, DataSourceUpdateMode.OnPropertyChanged));
             Url.Location = new System.Drawing.Point(104, 9);
             Url.Name = "Url";
             Url.Size = new System.Drawing.Size(280, 20);
-            User.DataBindings.Add(new Binding("Text", khConfig, "User", true));
+            User.DataBindings.Add(new Binding("Text", khConfig, "User", true, DataSourceUpdateMode.OnPropertyChanged));
             User.Location = new System.Drawing.Point(432, 9);
             User.Name = "User";
             User.Size = new System.Drawing.Size(112, 20);
-            Password.DataBindings.Add(new Binding("Text", khConfig, "Password", true));
+            Password.DataBindings.Add(new Binding("Text", khConfig, "Password", true, DataSourceUpdateMode.OnPropertyChanged));
             Password.Location = new System.Drawing.Point(616, 9);
             Password.Name = "Password";
             Password.PasswordChar = '*';
