@@ -43,8 +43,10 @@ namespace Grasshopper.Tests
                     if (!form.Modal || !form.Visible || !handled.Add(form)) continue;
                     var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                    if (seen.Count <= answers.Length) answers[seen.Count - 1](form);
-                    else form.Close();
+                    // Answered from the window's own queue, so that a window the answer opens is
+                    // answered in turn.
+                    var answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : (Action<Form>)(window => window.Close());
+                    form.BeginInvoke(answer, form);
                 }
             };
             timer.Start();
