@@ -6,6 +6,8 @@ dotnet build Grasshopper.slnx -v q -nologo
 runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48)
 # Settings the tests store go to a folder of their own, not the user's.
 export XDG_CONFIG_HOME="$(mktemp -d)"
+# The Mantis plug-in's hidden browser uses the engine stand-in in stubs/.
+export MONO_BROWSER_ENGINE=webkit
 log="$XDG_CONFIG_HOME/tests.log"
 status=0
 mono "$runner/xunit.console.exe" bin/Grasshopper.Tests.dll -noshadow -parallel none "$@" | tee "$log" || status=$?
