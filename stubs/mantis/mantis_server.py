@@ -96,7 +96,8 @@ class Handler(BaseHTTPRequestHandler):
             if tracker.users.get(user) != fields.get("password") or user == "":
                 return self.redirect("login_page.php")
             token = secrets.token_hex(16)
-            tracker.sessions[token] = {"user": user, "project": 0}
+            # With a single project, that project is the current one from the start.
+            tracker.sessions[token] = {"user": user, "project": 1 if len(tracker.projects) == 1 else 0}
             return self.redirect("my_view_page.php", [("Set-Cookie", "%s=%s; path=/" % (COOKIE, token))])
         if name == "logout_page.php":
             tracker.sessions.pop(token, None)

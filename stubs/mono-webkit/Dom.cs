@@ -147,9 +147,9 @@ namespace Mono.WebKit
 			}
 			string data = string.Join("&", fields), target = new Uri(new Uri(Url), form.GetAttribute("action")).ToString();
 			if (form.GetAttribute("method").ToLowerInvariant() == "post")
-				browser.Start(target, Encoding.UTF8.GetBytes(data));
+				browser.Start(target, Encoding.UTF8.GetBytes(data), false);
 			else
-				browser.Start(target.Split('?')[0] + "?" + data, null);
+				browser.Start(target.Split('?')[0] + "?" + data, null, false);
 		}
 
 		#region Not supported

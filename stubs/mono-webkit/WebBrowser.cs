@@ -26,10 +26,10 @@ namespace Mono.WebKit
 		IDocument Mono.WebBrowser.IWebBrowser.Document { get { return document; } }
 		INavigation Mono.WebBrowser.IWebBrowser.Navigation { get { return this; } }
 
-		void INavigation.Go(string url) { Start(url, null); }
-		void INavigation.Go(string url, LoadFlags flags) { Start(url, null); }
-		void INavigation.Reload() { Start(document == null ? "about:blank" : document.Url, null); }
-		void INavigation.Reload(Mono.WebBrowser.ReloadOption option) { Start(document == null ? "about:blank" : document.Url, null); }
+		void INavigation.Go(string url) { Start(url, null, false); }
+		void INavigation.Go(string url, LoadFlags flags) { Start(url, null, false); }
+		void INavigation.Reload() { Start(document == null ? "about:blank" : document.Url, null, true); }
+		void INavigation.Reload(Mono.WebBrowser.ReloadOption option) { Start(document == null ? "about:blank" : document.Url, null, true); }
 		void INavigation.Go(int index) { throw Unsupported(); }
 		void INavigation.Go(int index, bool relative) { throw Unsupported(); }
 
@@ -44,22 +44,27 @@ namespace Mono.WebKit
 		/// <summary>
 		/// Loading starts at once (the control reads ReadyState Loading on return) and goes on in
 		/// the background, so that callers on the UI thread and on a worker both see it finish; a
-		/// newer load drops an older one.
+		/// newer load drops an older one. A reload is done before it returns, as the page it
+		/// replaces is the one the caller reads next.
 		/// </summary>
-		internal void Start(string url, byte[] form)
+		internal void Start(string url, byte[] form, bool wait)
 		{
 			int load = Interlocked.Increment(ref loads);
 			if (LoadStarted != null) LoadStarted(this, new Mono.WebBrowser.LoadStartedEventArgs(url, ""));
-			ThreadPool.QueueUserWorkItem(state => Fetch(load, url, form));
+			if (wait)
+				Fetch(load, url, form);
+			else
+				ThreadPool.QueueUserWorkItem(state => Fetch(load, url, form));
 		}
 
 		void Fetch(int load, string url, byte[] form)
 		{
 			string text = "";
 			try {
-				if (url != "about:blank") text = Request(ref url, form);
+				if (!url.StartsWith("about:")) text = Request(ref url, form);
 			} catch (WebException) {
-				// Nothing answered: an empty page, as a browser shows its error page.
+				// Nothing answered: an empty error page in place of the one asked for.
+				url = "about:neterror";
 			}
 			var page = new Document(this, url, text);
 			if (load != loads) return;

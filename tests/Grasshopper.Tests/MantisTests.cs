@@ -76,12 +76,7 @@ namespace Grasshopper.Tests
             using (var form = new Form { ClientSize = page.Size, Controls = { page } })
             {
                 form.Show();
-                var shown = Dialogs.Answer(() =>
-                {
-                    act(page);
-                    for (var wait = DateTime.Now.AddSeconds(30); Application.OpenForms.Count < 3 && !Dialogs.Find(page, "ExceptionPanel").Visible && DateTime.Now < wait;)
-                        Application.DoEvents();
-                }, answers);
+                var shown = Dialogs.Answer(() => act(page), answers);
                 page.Dispose();
                 return shown;
             }
@@ -140,6 +135,90 @@ namespace Grasshopper.Tests
                     error = Dialogs.Find(page, "ExceptionRichTextBox").Text;
                 }));
                 Assert.Equal("Could not log in - please check url and credentials.", error);
+            }
+        }
+    
+        /// <summary>
+        /// The main window's "Report Mantis issue" on a log entry; the exception handler's reports
+        /// are collected instead of shown.
+        /// </summary>
+        static List<string> Report(List<Exception> reported, params Action<Form>[] answers)
+        {
+            HandlingExceptionHandler handling = (sender, e) => { reported.Add(e.Exception); e.Handled = true; };
+            Shin.ExceptionHandler.HandlingException += handling;
+            try
+            {
+                using (var main = new MainForm())
+                {
+                    main.Show();
+                    ((KHandle)typeof(MainForm).GetField("khEntries", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main))
+                        .SetElement(new List<LogEntry> { new LogEntry { Revision = 12, Author = "alice", Message = "fixed the build" } });
+                    var grid = (DataGridView)Dialogs.Find(main, "Grid");
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                    return Dialogs.Answer(grid.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "Report Mantis issue").PerformClick, answers);
+                }
+            }
+            finally
+            {
+                Shin.ExceptionHandler.HandlingException -= handling;
+            }
+        }
+
+        static void Leave(Form notifier)
+        {
+        }
+
+        static Action<Form> Fill(string summary, DialogResult result)
+        {
+            return entry =>
+            {
+                var table = entry.Controls.Find("tpGeneral", true)[0].Controls.OfType<TableLayoutPanel>().Single();
+                table.Controls.OfType<ComboBox>().Single(box => (string)box.Tag == "category").SelectedIndex = 1;
+                table.Controls.OfType<TextBox>().Single(box => (string)box.Tag == "summary").Text = summary;
+                table.Controls.OfType<RichTextBox>().Single(box => (string)box.Tag == "description").Text = "Seen in r12";
+                Dialogs.Press(entry, result);
+            };
+        }
+
+        [Fact]
+        public void Report_asks_for_the_project_shows_the_form_and_submits_it_on_OK_only()
+        {
+            using (var tracker = new Tracker("Alpha", "Beta"))
+            {
+                Configure(tracker.Url, "secret");
+                var reported = new List<Exception>();
+                var shown = Report(reported, Leave, project =>
+                {
+                    project.Controls.Find("tpGeneral", true)[0].Controls.OfType<ComboBox>().Single().SelectedIndex = 1;
+                    Dialogs.Press(project, DialogResult.OK);
+                }, Fill("Build breaks", DialogResult.OK));
+                Assert.Empty(reported);
+                Assert.Equal(new[] { "HopperNotifier", "Select project...", "Edit Mantis entry" }, shown);
+                var issue = Assert.Single(tracker.Issues());
+                Assert.Equal(new[] { "Beta", "alice", "Build", "Build breaks", "Seen in r12" },
+                    new[] { "project", "reporter", "category", "summary", "description" }.Select(column => issue.Elements().Single(cell => (string)cell.Attribute("class") == column).Value));
+
+                Report(reported, Leave, project => Dialogs.Press(project, DialogResult.OK), Fill("Cancelled", DialogResult.Cancel));
+                Assert.Empty(reported);
+                Assert.Single(tracker.Issues());
+            }
+        }
+
+        [Fact]
+        public void Report_with_a_failed_login_goes_to_the_exception_handler_and_with_one_project_asks_nothing()
+        {
+            using (var tracker = new Tracker("Alpha"))
+            {
+                Configure(tracker.Url, "wrong");
+                var reported = new List<Exception>();
+                Report(reported);
+                Assert.Equal("Could not log in - please check url and credentials.", Assert.Single(reported).Message);
+
+                Configure(tracker.Url, "secret");
+                reported.Clear();
+                Assert.Equal(new[] { "HopperNotifier", "Edit Mantis entry" }, Report(reported, Leave, Fill("Only project", DialogResult.OK)));
+                Assert.Empty(reported);
+                Assert.Equal("Alpha", Assert.Single(tracker.Issues()).Elements().ElementAt(1).Value);
             }
         }
     }

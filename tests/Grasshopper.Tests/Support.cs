@@ -50,7 +50,13 @@ namespace Grasshopper.Tests
                 }
             };
             timer.Start();
-            try { action(); }
+            try
+            {
+                action();
+                // Work that goes on in the background opens its windows later.
+                for (var wait = DateTime.Now.AddSeconds(30); seen.Count < answers.Length && DateTime.Now < wait;)
+                    Application.DoEvents();
+            }
             finally { timer.Dispose(); }
             return seen;
         }

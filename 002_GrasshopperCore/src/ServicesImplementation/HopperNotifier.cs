@@ -65,8 +65,12 @@ namespace Grasshopper.Core.ServicesImplementation
 		{
 			// In Run the sender is this form; in RunAsync it is the BackgroundWorker, so handlers
 			// must not assume one sender type.
-			if (DoWork != null) DoWork(this, new DoWorkEventArgs(_Args));
-			Close();
+			// The window closes also when the work fails, and the error goes on to Run's caller.
+			try {
+				if (DoWork != null) DoWork(this, new DoWorkEventArgs(_Args));
+			} finally {
+				Close();
+			}
 		}
 
 		/// <summary>
