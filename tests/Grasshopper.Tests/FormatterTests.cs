@@ -61,7 +61,8 @@ namespace Grasshopper.Tests
                     ((KHandle)typeof(MainForm).GetField("khEntries", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).SetElement(Entries.ToList());
                     var steps = new List<Action<Form>> { wizard => { fillWizard(wizard); Dialogs.Press(wizard, DialogResult.OK); } };
                     steps.AddRange(more);
-                    Dialogs.Answer(((Button)Dialogs.Find(form, "Export")).PerformClick, steps.ToArray());
+                    // No window opens beyond those answered, such as a save dialog for the clipboard.
+                    Assert.Equal(steps.Count, Dialogs.Answer(((Button)Dialogs.Find(form, "Export")).PerformClick, steps.ToArray()).Count);
                 }
             }
             finally
@@ -130,7 +131,7 @@ namespace Grasshopper.Tests
         [Fact]
         public void Patterns_are_added_edited_and_deleted_on_the_settings_page_and_offered_by_the_wizard()
         {
-            Configure(false, false);
+            Configure(true, false);
             using (var main = new MainForm())
             {
                 main.Show();
@@ -152,6 +153,7 @@ namespace Grasshopper.Tests
                         tools(settings).Items["editButton"].PerformClick();
                         grid(settings).CurrentCell = grid(settings).Rows[0].Cells[0];
                         tools(settings).Items["delButton"].PerformClick();
+                        ((RadioButton)Dialogs.Find(settings, "Clipboard")).PerformClick();
                         Dialogs.Press(settings, DialogResult.OK);
                     },
                     fill("Added", "{rev}", DialogResult.OK),
@@ -161,8 +163,9 @@ namespace Grasshopper.Tests
                     question => Dialogs.Press(question, DialogResult.Yes));
                 Assert.Equal("Are you sure you want to delete selected format pattern?", shown.Last());
             }
-            var patterns = new AppStorage().GetValue(BasicFormatterConfig.StorageKey, BasicFormatterConfig.Default)[0].Patterns;
-            Assert.Equal(new[] { "Renamed:{begin}{author}{end}" }, patterns.Select(pattern => pattern.Name + ":" + pattern.Pattern));
+            var stored = new AppStorage().GetValue(BasicFormatterConfig.StorageKey, BasicFormatterConfig.Default)[0];
+            Assert.Equal(new[] { "Renamed:{begin}{author}{end}" }, stored.Patterns.Select(pattern => pattern.Name + ":" + pattern.Pattern));
+            Assert.False(stored.StoreInFile);
             Assert.Empty(Export(wizard => ((ComboBox)Dialogs.Find(wizard, "cbTemplate")).SelectedIndex = 4));
             Assert.Equal("alicebob", Clipboard.GetText());
         }

@@ -114,7 +114,7 @@ namespace Grasshopper.Plugin.BasicFormatter.Forms
             // File
             // 
             this.File.AutoSize = true;
-            this.File.DataBindings.Add(new Binding("Checked", this.dhConfig, "StoreInFile", true));
+            this.File.DataBindings.Add(new Binding("Checked", this.dhConfig, "StoreInFile", true, DataSourceUpdateMode.OnPropertyChanged));
             this.File.Location = new System.Drawing.Point(18, 46);
             this.File.Name = "File";
             this.File.Size = new System.Drawing.Size(41, 17);
