@@ -32,13 +32,12 @@ namespace Grasshopper.Core
 
 			for (int i = 0; i < count; i++)
 			{
-				// rnd.Next(Count - 1) yields 0..2, so the last author name is never picked.
-				// TimeSpan(int) takes ticks, so dates fall less than 356 ticks before now, not
-				// days.
+				// rnd.Next(Count) yields 0..3, so any author name may be picked; dates fall up to
+				// 355 days before now.
 				log.Add(new LogEntry
 				{
-					Author = logEntries[rnd.Next(logEntries.Count - 1)],
-					Date = new DateTime(DateTime.Now.Ticks - new TimeSpan(rnd.Next(356)).Ticks),
+					Author = logEntries[rnd.Next(logEntries.Count)],
+					Date = new DateTime(DateTime.Now.Ticks - TimeSpan.FromDays(rnd.Next(356)).Ticks),
 					Message = GenerateLogMessage(rnd.Next(9)),
 					Revision = i,
 				});

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace Grasshopper.Mantis
 {
+	[Serializable]
 	public class ComboItem
 	{
 		

@@ -130,17 +130,19 @@ namespace Grasshopper.Mantis
 		/// <summary>
 		/// Creates the shared log, the action list and the hidden browser. On failure the exception
 		/// is kept in Exception and IsInitialized stays false, so the next service registration
-		/// tries again.
+		/// tries again, with one subscription and the browser of the failed try disposed.
 		/// </summary>
 		public void BeginInit()
 		{
 			try {
 				Log = new StringBuilder();
+				KeyController.ServiceProvider.RegisteredService -= ServiceProvider_RegisteredService;
 				KeyController.ServiceProvider.RegisteredService += ServiceProvider_RegisteredService;
 				
 				SingleActions = new List<ISvnExporterSingleAction>(){
 					new ReportIssueAction()
 				};
+				if (VirtualBrowser != null) VirtualBrowser.Dispose();
 				VirtualBrowser = new WebBrowser();
 				// The browser loads about:blank first so that Url and Document are set before any
 				// action reads them.

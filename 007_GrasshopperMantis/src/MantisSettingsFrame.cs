@@ -71,13 +71,14 @@ namespace Grasshopper.Mantis
 
 		private void ShowLog_Click(object sender, EventArgs e)
 		{
-			new Form
+			using (var form = new Form
 				{
 					Text = "Grasshopper.Mantis Log",
 					FormBorderStyle = FormBorderStyle.SizableToolWindow,
 					StartPosition = FormStartPosition.CenterParent,
 					Controls = { new RichTextBox { Dock = DockStyle.Fill, Text = MantisExporter.Log.ToString(), ReadOnly = true } }
-				}.ShowDialog();
+				})
+				form.ShowDialog();
 		}
 		
 		private void VerifyCredentials_Click(object sender, EventArgs e)

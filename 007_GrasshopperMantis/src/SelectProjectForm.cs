@@ -21,18 +21,22 @@ namespace Grasshopper.Mantis
 
 		/// <summary>
 		/// Returns a 1-based position to match the page's project list, where index 0 is skipped. A
-		/// single project returns 1 without showing the dialog.
+		/// single project returns 1 without showing the dialog; a cancelled or closed dialog returns
+		/// 0, and no project is chosen.
 		/// </summary>
 		public static int GetProjectIndex(IList<ComboItem> projects)
 		{
 			if (projects.Count == 1)
 				return 1;
 
-			SelectProjectForm instance = new SelectProjectForm();
-			instance.Projects.DataSource = projects;
-			instance.ShowDialog(KeyController.MainForm);
-			// If the dialog closes with nothing selected, SelectedIndex is -1 and this returns 0.
-			return instance.Projects.SelectedIndex + 1;
+			using (SelectProjectForm instance = new SelectProjectForm())
+			{
+				instance.Projects.DataSource = projects;
+				if (instance.ShowDialog(KeyController.MainForm) != DialogResult.OK)
+					return 0;
+				// If the dialog closes with nothing selected, SelectedIndex is -1 and this returns 0.
+				return instance.Projects.SelectedIndex + 1;
+			}
 		}
 
 		protected override void Dispose(bool disposing)

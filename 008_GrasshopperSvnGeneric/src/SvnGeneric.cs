@@ -71,9 +71,8 @@ namespace Grasshopper.SvnGeneric
                                 switch (reader.Name)
                                 {
                                     case "logentry":
-                                        // Added to the list before its fields are filled, so a
-                                        // failure while reading leaves a partial entry in the
-                                        // result.
+                                        // Added to the list before its fields are filled; a
+                                        // failure while reading ends in the exception below.
                                         log = new LogEntry();
                                         ret.Add(log);
                                         // Convert.ToInt32 returns 0 when the revision attribute is
@@ -102,9 +101,10 @@ namespace Grasshopper.SvnGeneric
                     process.WaitForExit();
                 }
             }
-            catch
+            catch (Exception exc)
             {
-                // no problem if no logentries retrieved.
+                // An empty log reads without error; a failed svn run or an unreadable log does not.
+                throw new ApplicationException("Could not read the Subversion log - please check url and parameters.", exc);
             }
 
             return ret;

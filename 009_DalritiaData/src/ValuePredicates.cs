@@ -664,11 +664,12 @@ namespace Dalritia.Data
             m_property = property;
             m_value = value;
             // The regex path returns early, so '*' and '%' keep their regex meaning here and are
-            // not rewritten. An invalid pattern throws from the Regex constructor.
+            // not rewritten. An invalid pattern throws from the Regex constructor; null filter text
+            // gives an empty pattern, and Matches then takes only null or empty values.
             if (isRegex)
             {
                 // treat entire comparison as a regular expression
-                m_regEx = new Regex(m_value, RegexOptions.IgnoreCase);
+                m_regEx = new Regex(m_value ?? string.Empty, RegexOptions.IgnoreCase);
                 return;
             }
             // Wildcard mode applies only when '*' or '%' appears. Otherwise m_regEx stays null and
@@ -677,8 +678,8 @@ namespace Dalritia.Data
             {
                 // only asterisks and percent signs are treated as wildcards.
                 StringBuilder sb = new StringBuilder();
-                // Only the start is anchored. Without a trailing wildcard, "ab*c" still matches
-                // "abcde", because no "$" is appended.
+                // Both ends are anchored, so the pattern has to match the whole value: "ab*c"
+                // matches "abxc" but not "abcde".
                 sb.Append("^");
                 foreach (char c in m_value)
                 {
@@ -691,13 +692,14 @@ namespace Dalritia.Data
                             sb.Append(".*");
                             break;
                         default:
-                            // Other characters are copied unescaped, so '.', '?', '(' and similar
-                            // keep regex meaning. For example, "a.b*" becomes "^a.b.*" and matches
-                            // "axbz".
-                            sb.Append(c);
+                            // Other characters are escaped, so '.', '?', '(' and similar match
+                            // only themselves. For example, "a.b*" becomes "^a\.b.*$" and does
+                            // not match "axbz".
+                            sb.Append(Regex.Escape(c.ToString()));
                             break;
                     }
                 }
+                sb.Append("$");
                 // Wildcard matching ignores case, while the plain equality path does not.
                 m_regEx = new Regex(sb.ToString(), RegexOptions.IgnoreCase);
             }

@@ -9,6 +9,7 @@ using Dalritia.Core.Forms;
 using Dalritia.Core.Services;
 using Dalritia.WinForms;
 using Grasshopper.Core;
+using Grasshopper.Core.ServicesImplementation;
 using Xunit;
 
 namespace Grasshopper.Tests
@@ -19,6 +20,7 @@ namespace Grasshopper.Tests
     }
 
     [Factory(typeof(IFactoryNew), typeof(Widget))]
+    [Factory(typeof(IFactoryNew), typeof(Widget), 7)]
     [Factory(typeof(IFactoryEdit), typeof(Widget))]
     [Factory(typeof(IFactoryDelete), typeof(Widget))]
     public class WidgetFactory : IFactoryNew, IFactoryEdit, IFactoryDelete
@@ -77,6 +79,7 @@ namespace Grasshopper.Tests
             Assert.NotNull(Shin.Factory);
             Assert.NotNull(Shin.Logger);
             Assert.Equal(4, Shin.ServiceProvider.GetServices<ICoreService>().Count);
+            Assert.Equal("new gadget", Shin.Factory.New<Widget>(7, new Hashtable { { "kind", "gadget" } }).Name);
 
             var service = new InitializedService();
             ICoreService registered = null;
@@ -155,6 +158,24 @@ namespace Grasshopper.Tests
             Assert.Equal("done", task.GetResult());
             Assert.Equal("|True", shown.Substring(shown.IndexOf('|')));
             Assert.False(((Form)handler).Visible);
+
+            Assert.Equal("broken", Assert.Throws<InvalidOperationException>(() => new CoreProgressHandler().RunTask(new FailingTask())).Message);
+        }
+
+        [Fact]
+        public void Progress_notifier_runs_work_in_the_background_with_its_progress_and_hands_on_its_error()
+        {
+            Program.Start();
+            var notifier = Shin.ServiceProvider.GetService<IProgressProvider>().NewInstance;
+            var states = new List<object>();
+            ((HopperNotifier)notifier).ProgressChanged += (sender, e) => states.Add(e.UserState);
+            notifier.DoWork += (sender, e) =>
+            {
+                ((BackgroundWorker)sender).ReportProgress(50, "halfway");
+                throw new InvalidOperationException("broken");
+            };
+            Assert.Equal("broken", Assert.Throws<InvalidOperationException>(() => notifier.RunAsync(new Hashtable())).Message);
+            Assert.Equal(new object[] { "halfway" }, states);
         }
 
         [Theory]

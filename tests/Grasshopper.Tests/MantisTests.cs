@@ -201,6 +201,11 @@ namespace Grasshopper.Tests
                 Report(reported, Leave, project => Dialogs.Press(project, DialogResult.OK), Fill("Cancelled", DialogResult.Cancel));
                 Assert.Empty(reported);
                 Assert.Single(tracker.Issues());
+
+                // Closing the project dialog ends the report before the form.
+                Assert.Equal(new[] { "HopperNotifier", "Select project..." }, Report(reported, Leave, project => project.Close()));
+                Assert.Empty(reported);
+                Assert.Single(tracker.Issues());
             }
         }
 

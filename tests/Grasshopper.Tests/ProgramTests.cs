@@ -22,6 +22,8 @@ namespace Grasshopper.Tests
             Assert.Equal(new[] { "Mantis exporter", "Subversion (generic)", "Text Formatter" }, plugins.Select(plugin => plugin.Name).OrderBy(name => name));
             Assert.All(plugins, plugin => Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"), Path.GetDirectoryName(plugin.Plugin.GetType().Assembly.Location)));
             Assert.Equal("SVN (generic)", Shin.ServiceProvider.GetService<ISvnTool>().Name);
+            // A name that no plug-in answers is left to the runtime.
+            Assert.Throws<FileNotFoundException>(() => Assembly.Load("Grasshopper.Plugin.Missing"));
         }
 
         [Fact]

@@ -21,8 +21,10 @@ namespace Grasshopper.Core.Exporters
 
 		protected override void Dispose(bool disposing)
 		{
-			// Raised on every Dispose call, including the finalizer path where disposing is false.
-			OnUnload(EventArgs.Empty);
+			// Raised once, on the first Dispose call, and not on the finalizer path where disposing
+			// is false.
+			if (disposing && !IsDisposed)
+				OnUnload(EventArgs.Empty);
 			if (disposing && components != null)
 				components.Dispose();
 			base.Dispose(disposing);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Windows.Forms;
 using Dalritia.Core;
@@ -21,6 +22,7 @@ namespace Grasshopper.Core.ServicesImplementation
 		public int TotalSteps { get; set; }
 		public Boolean Silent { get; set; }
 		BackgroundWorker worker;
+		Exception _Error;
 		public event DoWorkEventHandler DoWork;
 		public event ProgressChangedEventHandler ProgressChanged;
 
@@ -48,17 +50,19 @@ namespace Grasshopper.Core.ServicesImplementation
 
 		/// <summary>
 		/// The worker is started before ShowDialog because ShowDialog blocks until the completion
-		/// handler closes the form.
+		/// handler closes the form. The work's error, if any, then goes on to the caller.
 		/// </summary>
 		void IProgressNotifier.RunAsync(IDictionary args)
 		{
 			this.worker = new BackgroundWorker();
+			worker.WorkerReportsProgress = true;
 			worker.DoWork += new DoWorkEventHandler(worker_DoWork);
 			worker.ProgressChanged += new ProgressChangedEventHandler(worker_ProgressChanged);
 			worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
 
 			worker.RunWorkerAsync(args);
 			ShowDialog(KeyController.MainForm);
+			if (_Error != null) ExceptionDispatchInfo.Capture(_Error).Throw();
 		}
 
 		void HopperNotifier_Shown(object sender, EventArgs e)
@@ -74,8 +78,7 @@ namespace Grasshopper.Core.ServicesImplementation
 		}
 
 		/// <summary>
-		/// Only raised if the worker reports progress; WorkerReportsProgress is left at its default
-		/// here.
+		/// Raised when the work reports progress through the worker, which RunAsync lets it do.
 		/// </summary>
 		void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
 		{
@@ -84,6 +87,7 @@ namespace Grasshopper.Core.ServicesImplementation
 
 		void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			_Error = e.Error;
 			this.Close();
 		}
 

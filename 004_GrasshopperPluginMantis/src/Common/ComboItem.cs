@@ -2,6 +2,7 @@ using System;
 
 namespace Grasshopper.Plugin.Mantis.Common
 {
+    [Serializable]
     public class ComboItem
     {
         public ComboItem(String id, String name, int index)

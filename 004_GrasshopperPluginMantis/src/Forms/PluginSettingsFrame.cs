@@ -47,6 +47,7 @@ namespace Grasshopper.Plugin.Mantis.Forms
                 }
             };
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void VerifyCredentials_Click(object sender, EventArgs e)

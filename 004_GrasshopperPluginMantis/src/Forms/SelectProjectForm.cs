@@ -14,7 +14,8 @@ namespace Grasshopper.Plugin.Mantis.Forms
         }
 		
 		/// <summary>
-		/// Returns a 1-based position. With one project it returns 1 without showing the dialog.
+		/// Returns a 1-based position. With one project it returns 1 without showing the dialog;
+		/// when the dialog is cancelled or closed it returns 0, and no project is chosen.
 		/// </summary>
 		public static int GetProjectIndex(IList<ComboItem> projects)
 		{
@@ -24,10 +25,13 @@ namespace Grasshopper.Plugin.Mantis.Forms
 			}
 			else
 			{
-				var dlg = new SelectProjectForm {Projects={DataSource=projects}};
-				dlg.ShowDialog(Shin.MainForm);
-				// With nothing selected, SelectedIndex is -1, so this returns 0.
-				return dlg.Projects.SelectedIndex+1;				
+				using (var dlg = new SelectProjectForm {Projects={DataSource=projects}})
+				{
+					if (dlg.ShowDialog(Shin.MainForm) != DialogResult.OK)
+						return 0;
+					// With nothing selected, SelectedIndex is -1, so this returns 0.
+					return dlg.Projects.SelectedIndex+1;
+				}
 			}					
 		}
 	}

@@ -1,5 +1,7 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Dalritia.Core.Factory.Tasks;
 
@@ -12,6 +14,7 @@ namespace Dalritia.Core.Forms
     public class CoreProgressHandler : DalritiaForm, IProgressHandler
     {
         private IProgressTask _task;
+        private Exception _error;
         private IContainer components;
         private ProgressBar ProgressBar;
 
@@ -31,7 +34,8 @@ namespace Dalritia.Core.Forms
         }
 
         /// <summary>
-        /// ShowDialog blocks, so this returns only after the task completes and the window closes.
+        /// ShowDialog blocks, so this returns only after the task completes and the window closes;
+        /// the task's error is then thrown to the caller.
         /// </summary>
         public void RunTask(IProgressTask task)
         {
@@ -40,6 +44,7 @@ namespace Dalritia.Core.Forms
                 ShowDialog(Shin.MainForm);
             else
                 ShowDialog();
+            if (_error != null) ExceptionDispatchInfo.Capture(_error).Throw();
         }
 
         private void Completed(object sender, AsyncCompletedEventArgs e)
@@ -48,9 +53,9 @@ namespace Dalritia.Core.Forms
             _task.Completed -= Completed;
             DialogResult = DialogResult.OK;
             Close();
-            // Thrown after the window has closed, from the completion callback, so the dialog is
-            // never left open.
-            if (e.Error != null) throw e.Error;
+            // Kept for RunTask, which throws it once the window has closed, so the dialog is never
+            // left open.
+            _error = e.Error;
         }
 
         private void CoreProgressHandler_FormClosing(object sender, FormClosingEventArgs e)

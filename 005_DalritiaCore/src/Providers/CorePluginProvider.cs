@@ -23,7 +23,7 @@ namespace Dalritia.Core.Providers
         public IDictionary<string, Assembly> Plugins { get; private set; }
 
         /// <summary>
-        /// Returns new instances on every call, one per non-interface plugin type implementing an
+        /// Returns new instances on every call, one per non-abstract plugin type implementing an
         /// interface named ICoreService (case-insensitive). Each type needs a public parameterless
         /// constructor.
         /// </summary>
@@ -33,7 +33,7 @@ namespace Dalritia.Core.Providers
             foreach (var type in Plugins.Values
                 .SelectMany(assembly => assembly.GetTypes(),
                 (assembly, type) => new { assembly, type })
-                .Where(c => !c.type.IsInterface &&
+                .Where(c => !c.type.IsInterface && !c.type.IsAbstract &&
                             c.type.GetInterface(typeof(ICoreService).Name, true) != null)
                 .Select(c => c.type))
             {
@@ -66,12 +66,11 @@ namespace Dalritia.Core.Providers
             // Ado.Net: hack for serializing typed datasets
             if (args.Name.Contains(".resources, ") ||
                 args.Name.Contains(".XmlSerializers,")) return null;
-            // Returning null for resources and XmlSerializers lets the runtime fall back. Any
-            // other unknown name throws.
+            // Returning null for resources, XmlSerializers and any other name that is no plugin lets
+            // the runtime fall back to other resolvers or its own failure.
             if (!Plugins.ContainsKey(args.Name))
             {
-                throw new InvalidOperationException(
-                    string.Format("Could not determine valid assembly in context for assembly name '{0}'.", args.Name));
+                return null;
             }
             return Plugins[args.Name];
         }

@@ -11,7 +11,7 @@ namespace Grasshopper.Mantis.Actions
 	/// </summary>
 	public class GetProjectsAction : BrowserAction
 	{
-		int result = 1;
+		volatile int result = 1;
 		int tries = 0;
 		IList<ComboItem> projects = new List<ComboItem>();
 
@@ -23,9 +23,10 @@ namespace Grasshopper.Mantis.Actions
 			MantisExporter.VirtualBrowser.DocumentCompleted += browser_DocumentCompleted;			
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "main_page.php");
 
-			// Spins until the DocumentCompleted handler changes result.
+			// Pumps messages until the DocumentCompleted handler changes result; the browser raises
+			// that event on this thread.
 			do
-			{} while (result == 1);
+			{ Application.DoEvents(); } while (result == 1);
 			MantisExporter.VirtualBrowser.DocumentCompleted -= browser_DocumentCompleted;
 			return result;
 		}

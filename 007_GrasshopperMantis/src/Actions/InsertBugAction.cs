@@ -7,7 +7,7 @@ namespace Grasshopper.Mantis.Actions
 {
 	public class InsertBugAction : BrowserAction
 	{
-		int result = 1;
+		volatile int result = 1;
 		int login = 0;
 
 		/// <summary>
@@ -18,9 +18,9 @@ namespace Grasshopper.Mantis.Actions
 		{
 			MantisExporter.VirtualBrowser.DocumentCompleted += browser_DocumentCompleted;
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "login_page.php");
-			// The busy wait never pumps messages, so the handler can only fire if Execute runs on
-			// a thread other than the one that owns the browser.
-			do { } while (this.result == 1);
+			// The wait pumps messages, so the handler also fires when Execute runs on the thread
+			// that owns the browser.
+			do { Application.DoEvents(); } while (this.result == 1);
 			MantisExporter.VirtualBrowser.DocumentCompleted -= browser_DocumentCompleted;
 
 			return result;

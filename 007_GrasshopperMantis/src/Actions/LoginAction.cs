@@ -8,17 +8,19 @@ namespace Grasshopper.Mantis.Actions
 	public class LoginAction : BrowserAction
 	{
 		/// <summary>
-		/// The result and tries fields are static, so they persist between Execute calls. Once a
-		/// call ends with a value other than 1, later calls do not wait for the browser.
+		/// The result and tries fields are static, so each Execute call starts them anew before
+		/// it waits for the browser.
 		/// </summary>
-		static int result = 1;
+		static volatile int result = 1;
 		static int tries = 0;
 
 		public override int Execute(IDictionary args)
 		{
+			result = 1;
+			tries = 0;
 			MantisExporter.VirtualBrowser.DocumentCompleted += browser_DocumentCompleted;
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "login_page.php");
-			do { } while (result == 1);
+			do { Application.DoEvents(); } while (result == 1);
 			MantisExporter.VirtualBrowser.DocumentCompleted -= browser_DocumentCompleted;
 
 			return result;

@@ -7,7 +7,7 @@ namespace Grasshopper.Mantis.Actions
 {
 	public class LogoutAction : BrowserAction
 	{
-		int result = 1;
+		volatile int result = 1;
 
 		/// <summary>
 		/// Waits for the handler to set result to 0 (back at login_page.php), -1 (an exception) or
@@ -17,7 +17,7 @@ namespace Grasshopper.Mantis.Actions
 		{
 			MantisExporter.VirtualBrowser.DocumentCompleted += browser_DocumentCompleted;
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "logout_page.php");
-			do { } while (this.result == 1);
+			do { Application.DoEvents(); } while (this.result == 1);
 			MantisExporter.VirtualBrowser.DocumentCompleted -= browser_DocumentCompleted;
 
 			return result;

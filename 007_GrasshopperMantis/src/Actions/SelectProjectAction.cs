@@ -7,7 +7,7 @@ namespace Grasshopper.Mantis.Actions
 {
 	public class SelectProjectAction : BrowserAction
 	{
-		int _result = 1;
+		volatile int _result = 1;
 		int _tries = 0;
 		string _projectId;
 		string _categoryId;
@@ -20,7 +20,7 @@ namespace Grasshopper.Mantis.Actions
 			this._categoryId = args["CategoryId"].ToString();
 			MantisExporter.VirtualBrowser.DocumentCompleted += browser_DocumentCompleted;
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "main_page.php");
-			do { } while (this._result == 1);
+			do { Application.DoEvents(); } while (this._result == 1);
 			MantisExporter.VirtualBrowser.DocumentCompleted -= browser_DocumentCompleted;
 
 			return _result;

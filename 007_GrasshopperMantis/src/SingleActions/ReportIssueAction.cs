@@ -53,9 +53,15 @@ namespace Grasshopper.Mantis.SingleActions
 			notifier.ReportProgress(0, "Switching projects...");
 			IList<ComboItem> projects = BrowserHelper.GetProjects(notifier);
 			// GetProjects puts a single "<default>" entry when the page has no project selector,
-			// so ChangeProject is called only when there is a real choice.
+			// so ChangeProject is called only when there is a real choice. A cancelled choice (0)
+			// reports nothing and leaves the browser on the home page.
 			if (projects.Count > 1)
-				BrowserHelper.ChangeProject(notifier, SelectProjectForm.GetProjectIndex(projects).ToString());
+			{
+				int project = SelectProjectForm.GetProjectIndex(projects);
+				if (project == 0)
+					return;
+				BrowserHelper.ChangeProject(notifier, project.ToString());
+			}
 
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "bug_report_page.php");
 			BrowserHelper.WaitForCompleteState();

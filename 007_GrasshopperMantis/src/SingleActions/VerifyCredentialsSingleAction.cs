@@ -49,9 +49,14 @@ namespace Grasshopper.Mantis.SingleActions
 			notifier.ReportProgress(0, "Switching projects...");
 			var projects = BrowserHelper.GetProjects(notifier);
 			// The user is asked to choose only when there is more than one project; with one or
-			// none, the current project is kept.
+			// none, the current project is kept. A cancelled choice (0) reports nothing.
 			if(projects.Count > 1)
-				BrowserHelper.ChangeProject(notifier, SelectProjectForm.GetProjectIndex(projects).ToString());
+			{
+				var project = SelectProjectForm.GetProjectIndex(projects);
+				if (project == 0)
+					return;
+				BrowserHelper.ChangeProject(notifier, project.ToString());
+			}
 
 			MantisExporter.VirtualBrowser.Navigate(MantisExporter.Url + "bug_report_page.php");
 		

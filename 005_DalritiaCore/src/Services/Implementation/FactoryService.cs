@@ -57,9 +57,9 @@ namespace Dalritia.Core.Services.Implementation
                     {
                         if (value.FactoryType == typeof(T) && value.ManagedType == managedType)
                         {
-                            // Ids are compared with object ==, which compares references, not
-                            // Equals.
-                            if (id == null || value.Id == id)
+                            // Ids are compared with Equals, so a boxed number or a built string
+                            // finds the attribute whose Id has the same value.
+                            if (id == null || Equals(value.Id, id))
                             {
                                 // The attributed type needs a public parameterless constructor.
                                 implementation = (T)Activator.CreateInstance(type);
