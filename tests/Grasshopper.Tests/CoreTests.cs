@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Threading;
 using System.Windows.Forms;
 using Dalritia.Core;
 using Dalritia.Core.Factory.Tasks;
@@ -124,6 +125,9 @@ namespace Grasshopper.Tests
         [Fact]
         public void Progress_task_reports_and_completes_with_its_result_or_error()
         {
+            // Started from the window thread's context, as the program starts it, so that its
+            // reports come back to this thread and the test ends with no work left behind.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var task = new HalfwayTask();
             var states = new List<string>();
             AsyncCompletedEventArgs completed = null;

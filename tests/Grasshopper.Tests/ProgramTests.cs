@@ -42,6 +42,8 @@ namespace Grasshopper.Tests
         [Fact]
         public void A_critical_error_in_the_message_loop_is_shown_and_the_program_exits()
         {
+            // The test domain's base folder as the program's own, whichever test runs first.
+            Program.Start();
             var main = typeof(MainForm).Assembly.GetType("Grasshopper.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             var failure = new Timer { Interval = 500 };
             failure.Tick += (sender, e) => { failure.Stop(); throw new InvalidOperationException("loop failure"); };
