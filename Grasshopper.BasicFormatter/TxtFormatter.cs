@@ -49,7 +49,7 @@ namespace Grasshopper.BasicFormatter {
 		#endregion
 
 
-		#region ISVNExporter
+		#region ISvnExporter
 
 
 		void ISvnExporter.ProcessWizard(IEnumerable<LogEntry> entries) {
@@ -70,7 +70,7 @@ namespace Grasshopper.BasicFormatter {
 				
 				// escaped \\t is shielded first, then \t is replaced by the tab char
 
-				format = format.Replace("\\t", new string('\t', 1)).Replace("\\HACKt", "\\\\t");
+				format = format.Replace("\\t", "\t").Replace("\\HACKt", "\\\\t");
 				// The split always yields header, per-entry body and footer. Without both markers,
 				// parts[1] or parts[2] is missing, and the catch reports a format error.
 				string[] parts = format.Split(new string[] { "{begin}", "{end}" }, StringSplitOptions.None);

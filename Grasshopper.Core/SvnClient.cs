@@ -26,7 +26,7 @@ namespace Grasshopper.Core
 		/// </summary>
 		public IList<LogEntry> GetDummyLogEntries(Int32 count)
 		{
-			IList<String> logEntries = new List<string>(new String[] { "alfa", "beta", "omega", "gamma" });
+			IList<String> authors = new List<string>(new String[] { "alfa", "beta", "omega", "gamma" });
 			IList<LogEntry> log = new List<LogEntry>();
 			Random rnd = new Random();
 
@@ -36,7 +36,7 @@ namespace Grasshopper.Core
 				// 355 days before now.
 				log.Add(new LogEntry
 				{
-					Author = logEntries[rnd.Next(logEntries.Count)],
+					Author = authors[rnd.Next(authors.Count)],
 					Date = new DateTime(DateTime.Now.Ticks - TimeSpan.FromDays(rnd.Next(356)).Ticks),
 					Message = GenerateLogMessage(rnd.Next(9)),
 					Revision = i,

@@ -37,20 +37,19 @@ namespace Grasshopper.Mantis
 		}
 
 		/// <summary>
-		/// Hooked to Validated, not TextChanged, so the value is stored only when focus leaves the
-		/// box.
+		/// The value is stored only when focus leaves the box.
 		/// </summary>
-		private void Url_TextChanged(object sender, EventArgs e)
+		private void Url_Validated(object sender, EventArgs e)
 		{
 			MantisExporter.Url = Url.Text;
 		}
 
-		private void User_TextChanged(object sender, EventArgs e)
+		private void User_Validated(object sender, EventArgs e)
 		{
 			MantisExporter.User = User.Text;
 		}
 
-		private void Password_TextChanged(object sender, EventArgs e)
+		private void Password_Validated(object sender, EventArgs e)
 		{
 			MantisExporter.Password = Password.Text;
 		}
@@ -181,7 +180,7 @@ namespace Grasshopper.Mantis
 			this.User.Name = "User";
 			this.User.Size = new System.Drawing.Size(128, 20);
 			this.User.TabIndex = 0;
-			this.User.Validated += new System.EventHandler(User_TextChanged);
+			this.User.Validated += new System.EventHandler(User_Validated);
 			// 
 			// label1
 			// 
@@ -210,7 +209,7 @@ namespace Grasshopper.Mantis
 			this.Password.PasswordChar = '*';
 			this.Password.Size = new System.Drawing.Size(128, 20);
 			this.Password.TabIndex = 3;
-			this.Password.Validated += new System.EventHandler(Password_TextChanged);
+			this.Password.Validated += new System.EventHandler(Password_Validated);
 			// 
 			// pictureBox1
 			// 
@@ -229,7 +228,7 @@ namespace Grasshopper.Mantis
 			this.Url.Name = "Url";
 			this.Url.Size = new System.Drawing.Size(323, 20);
 			this.Url.TabIndex = 5;
-			this.Url.Validated += new System.EventHandler(Url_TextChanged);
+			this.Url.Validated += new System.EventHandler(Url_Validated);
 			// 
 			// label3
 			// 

@@ -39,7 +39,7 @@ namespace Grasshopper.Mantis
 		private static void ProcessTBodies(IProgressNotifier notifier, TableLayoutPanel panel, IEnumerable<HtmlElement> tbodies)
 		{
 			foreach (var rows in tbodies.Select(c => c.Children.Cast<HtmlElement>())) {
-				ProcessRows(notifier, panel, rows.Where(c => c.TagName == "TR").Cast<HtmlElement>());
+				ProcessRows(notifier, panel, rows.Where(c => c.TagName == "TR"));
 			}
 		}
 		private static void ProcessRows(IProgressNotifier notifier, TableLayoutPanel panel, IEnumerable<HtmlElement> trs)

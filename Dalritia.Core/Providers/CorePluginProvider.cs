@@ -31,11 +31,9 @@ namespace Dalritia.Core.Providers
         {
             var collection = new HashSet<ICoreService>();
             foreach (var type in Plugins.Values
-                .SelectMany(assembly => assembly.GetTypes(),
-                (assembly, type) => new { assembly, type })
-                .Where(c => !c.type.IsInterface && !c.type.IsAbstract &&
-                            c.type.GetInterface(typeof(ICoreService).Name, true) != null)
-                .Select(c => c.type))
+                .SelectMany(assembly => assembly.GetTypes())
+                .Where(type => !type.IsInterface && !type.IsAbstract &&
+                               type.GetInterface(typeof(ICoreService).Name, true) != null))
             {
                 collection.Add((ICoreService)Activator.CreateInstance(type));
             }

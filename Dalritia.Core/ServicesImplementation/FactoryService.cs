@@ -12,16 +12,11 @@ namespace Dalritia.Core.ServicesImplementation
         /// </summary>
         public bool TryToGetImplementation<T>(Type managedType, Object id, out T implementation, Boolean throwOnError) where T : class
         {
-            var managedAssemblies = AppDomain.CurrentDomain.GetAssemblies();
-
-            foreach (var managedAssembly in managedAssemblies)
+            foreach (var managedAssembly in AppDomain.CurrentDomain.GetAssemblies())
             {
-                var classes = managedAssembly.GetTypes();
-
-                foreach (var classType in classes)
+                foreach (var classType in managedAssembly.GetTypes())
                 {
-                    var attr = classType.GetCustomAttributes(typeof(FactoryAttribute), true);
-                    foreach (FactoryAttribute a in attr)
+                    foreach (FactoryAttribute a in classType.GetCustomAttributes(typeof(FactoryAttribute), true))
                     {
                         if (a.FactoryType == typeof(T) && a.ManagedType == managedType)
                         {

@@ -40,7 +40,7 @@ namespace Grasshopper.Mantis.Actions
 				if (doc == null)
 					throw new InvalidOperationException("Check Mantis URL - it must target main website.");
 
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "main_page.php")
+				if (MantisExporter.VirtualBrowserLastSegment == "main_page.php")
 				{
 					// resolve projects
 					HtmlElement element = doc.GetElementById("project_id");
@@ -51,7 +51,7 @@ namespace Grasshopper.Mantis.Actions
 						{
 							// Same filter as BrowserHelper.GetProjects: value 0 is skipped, and
 							// positions start at 1.
-							if (child.GetAttribute("value") != 0.ToString())
+							if (child.GetAttribute("value") != "0")
 								projects.Add(new ComboItem(child.GetAttribute("value"), child.InnerText, index++));
 						}
 					}

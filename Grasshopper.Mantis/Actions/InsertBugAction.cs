@@ -36,7 +36,7 @@ namespace Grasshopper.Mantis.Actions
 
 				// Returning to the login page after a submit means the login was rejected. The
 				// form is still submitted again, but the -3 already set ends the wait.
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "login_page.php")  {
+				if (MantisExporter.VirtualBrowserLastSegment == "login_page.php")  {
 					if (this.login > 0)
 						this.result = -3;
 					doc.GetElementById("username").SetAttribute("value", MantisExporter.User);
@@ -48,7 +48,7 @@ namespace Grasshopper.Mantis.Actions
 
 				// The tracker lands on my_view_page.php after a successful login, so that page is
 				// taken as success.
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "my_view_page.php") {
+				if (MantisExporter.VirtualBrowserLastSegment == "my_view_page.php") {
 					this.result = 0;
 					return;
 				}

@@ -37,7 +37,7 @@ namespace Grasshopper.Mantis.Actions
 				if (doc == null)
 					throw new InvalidOperationException("Check Mantis URL - it must target main website.");
 
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "login_page.php")  {
+				if (MantisExporter.VirtualBrowserLastSegment == "login_page.php")  {
 					// A login page seen after the first submit means the credentials were
 					// rejected, and the result becomes -3.
 					if (tries > 0)
@@ -49,7 +49,7 @@ namespace Grasshopper.Mantis.Actions
 					return;
 				}
 
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "my_view_page.php") {
+				if (MantisExporter.VirtualBrowserLastSegment == "my_view_page.php") {
 					result = 0;
 					return;
 				}

@@ -33,7 +33,7 @@ namespace Grasshopper.Mantis.Actions
 
 				// After a logout the tracker shows the login page, so reaching that page counts as
 				// success.
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "login_page.php") {
+				if (MantisExporter.VirtualBrowserLastSegment == "login_page.php") {
 					this.result = 0;
 					return;
 				}

@@ -36,7 +36,7 @@ namespace Grasshopper.Mantis.Actions
 
 				// Success here only means main_page.php loaded; the stored project and category
 				// ids are not applied.
-				if (MantisExporter.VirtualBrowser.Url.Segments[MantisExporter.VirtualBrowser.Url.Segments.Length - 1] == "main_page.php") {
+				if (MantisExporter.VirtualBrowserLastSegment == "main_page.php") {
 					doc.GetElementById("project_id");
 					this._result = 0;
 					this._tries++;

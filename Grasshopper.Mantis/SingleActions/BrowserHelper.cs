@@ -125,7 +125,7 @@ namespace Grasshopper.Mantis.SingleActions
 			else
 			{
 				foreach (HtmlElement child in element.Children)
-				if (child.GetAttribute("value") != (0).ToString())
+				if (child.GetAttribute("value") != "0")
 					projects.Add(new ComboItem(child.GetAttribute("value"), child.InnerText, index++));
 			}
 

@@ -18,7 +18,7 @@ namespace Grasshopper.Mantis.SingleActions
 			this.Caption = "Report Mantis issue";
 		}
 
-		#region ISingleAction Members
+		#region ISvnExporterSingleAction Members
 
 		public string Caption { get; set; }
 

@@ -76,8 +76,8 @@ namespace Grasshopper.Mantis.SingleActions
 				foreach (var text in form.Controls.OfType<RichTextBox>().Where(c => c.Tag != null))
 					BrowserHelper.SetElementAttribute(notifier, (string)text.Tag, "Value", text.Text, false);
 
-				foreach (var text in form.Controls.OfType<ComboBox>().Where(c => c.Tag != null))
-					BrowserHelper.SetElementAttribute(notifier, (string)text.Tag, "SelectedIndex", text.SelectedIndex.ToString(), false);
+				foreach (var combo in form.Controls.OfType<ComboBox>().Where(c => c.Tag != null))
+					BrowserHelper.SetElementAttribute(notifier, (string)combo.Tag, "SelectedIndex", combo.SelectedIndex.ToString(), false);
 
 				BrowserHelper.InvokeMember(notifier, "report_bug_form", "submit");
 			}

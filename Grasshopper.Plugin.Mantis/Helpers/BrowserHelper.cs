@@ -80,10 +80,10 @@ namespace Grasshopper.Plugin.Mantis.Helpers
 							throw new ApplicationException("Could not log in - please check url and credentials.");
 						password.SetAttribute("value",Plugin.Password);
 						
-						var loginFormName = doc.GetElementById("login_form");
-						if (loginFormName==null)
+						var loginForm = doc.GetElementById("login_form");
+						if (loginForm==null)
 							throw new ApplicationException("Could not log in - please check url and credentials.");					
-						loginFormName.InvokeMember("submit");				
+						loginForm.InvokeMember("submit");				
 
 					}			
 					// The submit returns before loading starts. Waiting only for Complete could
@@ -143,7 +143,7 @@ namespace Grasshopper.Plugin.Mantis.Helpers
 				else {	
 					// collect items
 					foreach (HtmlElement node in idSelectElement.Children) {
-						if (node.GetAttribute("value")!=0.ToString()) // no use in <all projects>
+						if (node.GetAttribute("value")!="0") // no use in <all projects>
 							projects.Add(new ComboItem(node.GetAttribute("value"),node.InnerText,index++));
 					}
 				}
@@ -159,7 +159,7 @@ namespace Grasshopper.Plugin.Mantis.Helpers
         {
             task.ReportProgress(String.Format("Resolving '{0}' items...",comboId));			    
 
-			var projects = new List<ComboItem>();
+			var items = new List<ComboItem>();
 			
 			if (Plugin.VirtualBrowser.Document!=null) {
 				var idSelectElement = Plugin.VirtualBrowser.Document.GetElementById(comboId);
@@ -170,12 +170,12 @@ namespace Grasshopper.Plugin.Mantis.Helpers
 				{					
 					// collect items
 					foreach (HtmlElement node in idSelectElement.Children) {
-						projects.Add(new ComboItem(node.GetAttribute("value"),node.InnerText,index++));
+						items.Add(new ComboItem(node.GetAttribute("value"),node.InnerText,index++));
 					}
 				}
 			}
 				
-			return projects;
+			return items;
         }
 		
 		public static void SetElementAttribute(IProgressTask task, string element, string attribute, string value,bool postWait)

@@ -21,7 +21,7 @@ namespace Grasshopper.Common
 
         public ISvnExporter Plugin { get; set; }
 
-        #region IHopperPlugin 成员
+        #region ISvnExporter 成员
 
         /// <summary>
         /// Entries go to the wrapped plugin unchanged; an empty list is passed on as is.
@@ -35,7 +35,7 @@ namespace Grasshopper.Common
 
         #endregion
 
-        #region IHopperServiceId 成员
+        #region IHopperService 成员
 
         /// <summary>获取服务提供者</summary>
         public string Author => Plugin.Author;
@@ -51,7 +51,7 @@ namespace Grasshopper.Common
 
         #endregion
 
-        #region IHopperPlugin 成员
+        #region ISvnExporter 成员
 
         /// <summary>获取服务的平台相关设定控件</summary>
         public SettingsFrame Settings => Plugin.Settings;
